@@ -68,7 +68,7 @@ namespace PingTextReducer
                 @"^\s*<size=\d+%>",
                 replacement
             );
-            if (output == input)
+            if (!Regex.IsMatch(input, @"^\s*<size=\d+%>"))
             {
                 output = replacement + input;
             }
@@ -102,7 +102,7 @@ namespace PingTextReducer
                 @"^\s*<size=\d+%>",
                 replacement
             );
-            if (output == input)
+            if (!Regex.IsMatch(input, @"^\s*<size=\d+%>"))
             {
                 output = replacement + input;
             }

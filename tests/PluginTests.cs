@@ -41,6 +41,17 @@ namespace Tests
         }
 
         [Fact]
+        public void TaggedNameKeepsOneTag()
+        {
+            PingIndicator ping = Rebuild("Alice");
+            ping.RebuildPing();
+            Assert.Equal("<size=70%>Alice", ping.pingText.text);
+            Assert.Equal(new Vector3(0.9f, 0.9f, 0.9f), ping.interactablePingGameObjects[0].transform.localScale);
+            Assert.Equal("<size=70%>Bob", Charge("<size=70%>Bob"));
+            Assert.Equal("<size=70%>Bob", Charge(" <size=50%>Bob"));
+        }
+
+        [Fact]
         public void HideNameInSingleplayerZeroesSizeOnlyWhenAlone()
         {
             var hide = Plugin.Config.Bind("General", "Hide Name In Singleplayer", false, "");
