@@ -1,6 +1,4 @@
-// Stand-in for the game, its mod loader, Unity and TextMeshPro, which no registry serves:
-// only what the plugin uses and what lets a host drive it. A game method runs its hook with
-// the original, or the original alone; PingIndicator's original rebuilds nothing (no target).
+// Stand-in for the game, its mod loader, Unity and TextMeshPro: what the plugin uses and a host drives.
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
@@ -38,14 +36,14 @@ namespace BepInEx
 
 namespace BepInEx.Configuration
 {
-    public class ConfigEntry<T> { public T Value { get; set; } }
+    public class ConfigEntry<T> { public T Value; }
     public class ConfigFile
     {
-        private readonly Dictionary<(string, string), object> entries = new Dictionary<(string, string), object>();
+        private readonly Dictionary<string, object> entries = new Dictionary<string, object>();
         public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description)
         {
-            if (!entries.TryGetValue((section, key), out object entry))
-                entries[(section, key)] = entry = new ConfigEntry<T> { Value = defaultValue };
+            if (!entries.TryGetValue(section + "/" + key, out object entry))
+                entries[section + "/" + key] = entry = new ConfigEntry<T> { Value = defaultValue };
             return (ConfigEntry<T>)entry;
         }
     }

@@ -1,5 +1,5 @@
+using Example;
 using RoR2;
-using RoR2.UI;
 using UnityEngine;
 using Xunit;
 
@@ -7,69 +7,41 @@ namespace Tests
 {
     public class PluginTests
     {
-        // Loaded once, as the loader does, since the game's hook events are static.
+        // Loaded once, as the loader does: the hook events are static.
         private static readonly PingTextReducer.PingTextReducer Plugin = new PingTextReducer.PingTextReducer();
         static PluginTests() => Plugin.Awake();
 
-        private static PingIndicator Rebuild(string text)
-        {
-            var ping = new PingIndicator { interactablePingGameObjects = new[] { new GameObject() } };
-            ping.pingText.text = text;
-            ping.RebuildPing();
-            return ping;
-        }
-
-        private static string Charge(string name)
-        {
-            var charge = new ChargeIndicatorController();
-            charge.TriggerPing(name, true);
-            return charge.pingText.text;
-        }
-
         [Fact]
-        public void RebuiltPingTagsNameAndScalesSprite()
+        public void RebuiltPingShowsOneSizeTagAndScalesSpriteOnce()
         {
-            PingIndicator ping = Rebuild("Alice");
-            Assert.Equal("<size=70%>Alice", ping.pingText.text);
-            Assert.Equal(new Vector3(0.9f, 0.9f, 0.9f), ping.interactablePingGameObjects[0].transform.localScale);
-        }
-
-        [Fact]
-        public void ChargePingTagsName()
-        {
-            Assert.Equal("<size=70%>Bob", Charge("Bob"));
-        }
-
-        [Fact]
-        public void TaggedNameKeepsOneTag()
-        {
-            PingIndicator ping = Rebuild("Alice");
+            var (ping, _) = Host.Ping("Alice");
             ping.RebuildPing();
             Assert.Equal("<size=70%>Alice", ping.pingText.text);
             Assert.Equal(new Vector3(0.9f, 0.9f, 0.9f), ping.interactablePingGameObjects[0].transform.localScale);
-            Assert.Equal("<size=70%>Bob", Charge("<size=70%>Bob"));
-            Assert.Equal("<size=70%>Bob", Charge(" <size=50%>Bob"));
         }
 
-        [Fact]
-        public void HideNameInSingleplayerZeroesSizeOnlyWhenAlone()
+        [Theory]
+        [InlineData("Bob")]
+        [InlineData("<size=70%>Bob")]
+        [InlineData(" <size=50%>Bob")]
+        public void ChargePingShowsNameWithOneSizeTag(string name)
+        {
+            Assert.Equal("<size=70%>Bob", Host.Ping(name).charge.pingText.text);
+        }
+
+        [Theory]
+        [InlineData(1, "<size=0%>Solo")]
+        [InlineData(2, "<size=70%>Solo")]
+        public void HideNameInSingleplayerZeroesSizeOnlyWhenAlone(int users, string shown)
         {
             var hide = Plugin.Config.Bind("General", "Hide Name In Singleplayer", false, "");
             hide.Value = true;
-            try
-            {
-                NetworkUser.readOnlyInstancesList.Add(new NetworkUser());
-                Assert.Equal("<size=0%>Solo", Rebuild("Solo").pingText.text);
-                Assert.Equal("<size=0%>Solo", Charge("Solo"));
-                NetworkUser.readOnlyInstancesList.Add(new NetworkUser());
-                Assert.Equal("<size=70%>Duo", Rebuild("Duo").pingText.text);
-                Assert.Equal("<size=70%>Duo", Charge("Duo"));
-            }
-            finally
-            {
-                hide.Value = false;
-                NetworkUser.readOnlyInstancesList.Clear();
-            }
+            NetworkUser.readOnlyInstancesList.AddRange(new NetworkUser[users]);
+            var (ping, charge) = Host.Ping("Solo");
+            hide.Value = false;
+            NetworkUser.readOnlyInstancesList.Clear();
+            Assert.Equal(shown, ping.pingText.text);
+            Assert.Equal(shown, charge.pingText.text);
         }
     }
 }
