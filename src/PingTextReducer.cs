@@ -4,11 +4,6 @@ using BepInEx;
 using BepInEx.Configuration;
 using RoR2;
 using UnityEngine;
-using On;
-using BepInEx.Bootstrap;
-using MonoMod.RuntimeDetour;
-using RoR2.UI;
-using TMPro;
 
 namespace PingTextReducer
 {

@@ -49,9 +49,6 @@ namespace BepInEx.Configuration
     }
 }
 
-namespace BepInEx.Bootstrap { public class Chainloader { } }
-namespace MonoMod.RuntimeDetour { public class Hook { } }
-
 namespace RoR2 { public class NetworkUser { public static readonly List<NetworkUser> readOnlyInstancesList = new List<NetworkUser>(); } }
 
 namespace RoR2.UI
