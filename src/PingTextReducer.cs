@@ -81,7 +81,6 @@ namespace PingTextReducer
         private void ChargePing_Overload(On.RoR2.UI.ChargeIndicatorController.orig_TriggerPing orig, RoR2.UI.ChargeIndicatorController self, string pingOwnerName, bool triggerAnimation)
         {     
             float baseScale = pingOwnerScaleMultiplier.Value;
-            string input = pingOwnerName;
             if (nullScaleInSingleplayer.Value)
             {
                 if (NetworkUser.readOnlyInstancesList.Count <= 1)
@@ -93,13 +92,13 @@ namespace PingTextReducer
             string replacement = $"<size={scaleVal}%>";
 
             string output = Regex.Replace(
-                input,
+                pingOwnerName,
                 @"^\s*<size=\d+%>",
                 replacement
             );
-            if (!Regex.IsMatch(input, @"^\s*<size=\d+%>"))
+            if (!Regex.IsMatch(pingOwnerName, @"^\s*<size=\d+%>"))
             {
-                output = replacement + input;
+                output = replacement + pingOwnerName;
             }
             // The tagged name is passed to the original, so the charge indicator shows it at the
             // configured size.
